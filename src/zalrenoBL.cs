@@ -112,6 +112,7 @@ public partial class zalrenoBL : MonoBehaviour {
 
     public void MenuLoader()
     {
+        Application.LoadLevel(0);
     }
 
     /// <summary>
@@ -158,6 +159,17 @@ public partial class zalrenoBL : MonoBehaviour {
             cameraHider.enabled=false;
             Destroy(hiderPlayer.gameObject);
         }
+    }
+    
+    /// <summary>
+    /// Turns cameraHider on when it is set, as RemoveHider turns it off, and spawns the hider player.
+    /// </summary>
+    public void AddHider()
+    {
+        if (cameraHider != null) {
+            cameraHider.enabled=true;
+        }
+        SpawnHiderPlayer();
     }
     
     /// <summary>
