@@ -41,6 +41,14 @@ public class JobTests
     static GameObject[] Lepers => GameObject.FindGameObjectsWithTag("HiderEnemy");
     static int OnPath(int path) => Lepers.Count(l => ((zalrenoHider)l.GetComponent(typeof(zalrenoHider))).nPathID == path);
 
+    /// <summary>The first leper, made on path 0 at 1 s.</summary>
+    static zalrenoHider FirstLeper()
+    {
+        Play();
+        Engine.Run(1);
+        return Find<zalrenoHider>("HiderEnemy");
+    }
+
     static void RunUntil(System.Func<bool> done, float seconds)
     {
         for (float end = Time.time + seconds; !done(); Engine.Frame())
@@ -106,9 +114,8 @@ public class JobTests
     [Fact]
     public void Job5_SpaceShootsTheNearestLeperWithin35Units()
     {
-        Play();
-        Engine.Run(1.5f);
-        var far = GameObject.FindWithTag("HiderEnemy");
+        var far = FirstLeper().gameObject;
+        Engine.Run(0.5f);
         Press("space");
         Assert.Contains(far, Engine.scene);
         Assert.Equal(Find<zalrenoInput>("Ayala").boomOrigin.position, GameObject.Find("Boom").transform.position);
@@ -137,18 +144,15 @@ public class JobTests
     [Fact]
     public void Job7_ALeperWalksItsPathWaitingAtEachNode()
     {
-        Play();
-        Engine.Run(1);
-        var leper = GameObject.FindWithTag("HiderEnemy");
-        var walker = (zalrenoHider)leper.GetComponent(typeof(zalrenoHider));
+        var walker = FirstLeper();
         Engine.Run(4);
         Assert.Equal(2, walker.nCurrNode);
-        var atNode = leper.transform.position;
+        var atNode = walker.transform.position;
         Assert.InRange(atNode.z, 40, 41);
         Engine.Run(1.5f);
-        Assert.Equal(atNode, leper.transform.position);
+        Assert.Equal(atNode, walker.transform.position);
         Engine.Run(3.5f);
-        Assert.True(leper.transform.position.z < atNode.z);
+        Assert.True(walker.transform.position.z < atNode.z);
         Engine.Run(8.5f);
         Assert.Equal(1, walker.nCurrNode);
     }
@@ -280,14 +284,11 @@ public class JobTests
     [Fact]
     public void ALeperHeedsOnlyTheNextNodeOfItsOwnPath()
     {
-        Play();
-        Engine.Run(1);
-        var leper = GameObject.FindWithTag("HiderEnemy");
-        var walker = (zalrenoHider)leper.GetComponent(typeof(zalrenoHider));
-        leper.transform.position = Find<Transform>("pathNode_1_1").position;
+        var walker = FirstLeper();
+        walker.transform.position = Find<Transform>("pathNode_1_1").position;
         Engine.Frame();
         Assert.Equal(1, walker.nCurrNode);
-        leper.transform.position = Find<Transform>("pathNode_0_1").position;
+        walker.transform.position = Find<Transform>("pathNode_0_1").position;
         Engine.Frame();
         Assert.Equal(2, walker.nCurrNode);
     }
