@@ -63,10 +63,7 @@ namespace UnityEngine
             hitInfo = default;
             var d = direction * (1 / direction.magnitude);
             float nearest = maxDistance;
-            foreach (var g in Engine.scene) {
-                var c = g.GetComponent(typeof(Collider)) as Collider;
-                if (c == null)
-                    continue;
+            foreach (var c in Engine.Colliders()) {
                 var toCentre = c.transform.position - origin;
                 float along = Vector3.Dot(toCentre, d);
                 float enter = along - (float)Math.Sqrt(c.radius * c.radius - (Vector3.Dot(toCentre, toCentre) - along * along));
