@@ -83,12 +83,14 @@ public class galvivelWinScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears the text rather than hiding the component, so later hints can reuse the same GUIText;
-    /// this also replaces MonoBehaviour's editor-only Reset message when called from the Editor.
+    /// Clears the text rather than hiding the component, so later hints can reuse the same GUIText.
+    /// The Editor also sends Reset when the component is added or reset, before Start has found the
+    /// GUIText; then there is nothing to clear.
     /// </summary>
     public virtual void Reset()
     {
-        targetGuiText.text = string.Empty;
+        if (targetGuiText != null)
+            targetGuiText.text = string.Empty;
     }
     
     private string strDisplay = "You";

@@ -73,7 +73,9 @@ public class zalrenoAyalaEnemy : MonoBehaviour {
                 zalrenoBLHider BLH = GameObject.Find("BL").GetComponent(typeof(zalrenoBLHider)) as zalrenoBLHider;
                 StartCoroutine(BLH.Caught());
                 // The hider player is destroyed on sight; a respawn, if lives remain, comes from
-                // Caught.
+                // Caught. Destroy waits for the frame's end, so the collider goes off now and the
+                // other rays of this frame do not catch the same hider again.
+                hit.collider.enabled=false;
                 Destroy(hit.collider.gameObject);
             }
         }
