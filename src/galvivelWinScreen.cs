@@ -20,19 +20,19 @@ public class galvivelWinScreen : MonoBehaviour
     public virtual IEnumerator ExplainGameStart()
 
     {
-        yield return new WaitForSeconds((float)4);
+        yield return new WaitForSeconds(4);
         Reset();
         yield return new WaitForSeconds(0.5f);
         targetGuiText.text = "Use The Arrow Keys to Spin";
-        yield return new WaitForSeconds((float)4);
+        yield return new WaitForSeconds(4);
         Reset();
         yield return new WaitForSeconds(0.5f);
         targetGuiText.text = "Space Key Will Shoot Your Gun";
-        yield return new WaitForSeconds((float)4);
+        yield return new WaitForSeconds(4);
         Reset();
         yield return new WaitForSeconds(0.5f);
         targetGuiText.text = "The Lepers Are Coming for You!";
-        yield return new WaitForSeconds((float)4);
+        yield return new WaitForSeconds(4);
         Reset();
     }
     
@@ -41,22 +41,22 @@ public class galvivelWinScreen : MonoBehaviour
     {
         // Each hint shows for 4 seconds with a 0.5 second blank gap, except the last hint, which
         // follows the one before it with no gap.
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3);
         Reset();
         yield return new WaitForSeconds(0.5f);
         targetGuiText.text = "Some Crazy Dude is Shooting Everyone!";
-        yield return new WaitForSeconds((float)4);
+        yield return new WaitForSeconds(4);
         Reset();
         yield return new WaitForSeconds(0.5f);
         targetGuiText.text = "Use WASD to move and The Mouse to Spin";
-        yield return new WaitForSeconds((float)4);
+        yield return new WaitForSeconds(4);
         Reset();
         yield return new WaitForSeconds(0.5f);
         targetGuiText.text = "Avoid His Light Beam";
-        yield return new WaitForSeconds((float)4);
+        yield return new WaitForSeconds(4);
         Reset();
         targetGuiText.text = "Get to Him Before He Gets You!";
-        yield return new WaitForSeconds((float)4);
+        yield return new WaitForSeconds(4);
         Reset();
     }
     
@@ -78,7 +78,7 @@ public class galvivelWinScreen : MonoBehaviour
         else
             strText = "Lose";
         targetGuiText.text = (strDisplay + " ") + strText;
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3);
         StartCoroutine_Auto(ExplainGameLepr());
     }
 

@@ -54,7 +54,7 @@ public class zalrenoBLHider : MonoBehaviour {
 				Lose();
 				
 				// Needs an object tagged LoseCamera with a camera component.
-				GameObject loseScreen = GameObject.FindWithTag("LoseCamera") as GameObject;
+				GameObject loseScreen = GameObject.FindWithTag("LoseCamera");
 				loseScreen.camera.enabled=true;
 				
 				isSpawnLose=true;
