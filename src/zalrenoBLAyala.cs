@@ -45,7 +45,7 @@ public class zalrenoBLAyala : MonoBehaviour {
 		InitSpawners();
 	}
 
-	public float get_TimePassed()
+	public float GetTimePassed()
 		{
 			return MAX_TIME-dblTimer;
 		}
@@ -60,7 +60,7 @@ public class zalrenoBLAyala : MonoBehaviour {
 		}
 		
 		if(!bEndGame)
-			UpdateSpawner(get_TimePassed());
+			UpdateSpawner(GetTimePassed());
 	}
 	
 	

@@ -17,7 +17,7 @@ public class zalrenoHider : MonoBehaviour {
     
     private zalrenoBL BuisnesLogic;
     
-    public float get_WaitTime()
+    public float GetWaitTime()
         {
             // Random wait between the minimum and maximum, e.g. 2 + 0.5 * (5 - 2) = 3.5 seconds.
             return nMinWaitTime+Random.value*(nMaxWaitTime-nMinWaitTime);
@@ -58,7 +58,7 @@ public class zalrenoHider : MonoBehaviour {
         // Advancing before the wait means the next node is targeted as soon as waiting ends.
         nCurrNode++;
         bIsWaiting=true;
-        yield return new WaitForSeconds(get_WaitTime());
+        yield return new WaitForSeconds(GetWaitTime());
         bIsWaiting=false;
         
     }
