@@ -246,15 +246,15 @@ public partial class zalrenoBL : MonoBehaviour {
     /// </summary>
     public void CheckEnemyAmount()
     {
-        GameObject[] spawn_point = GameObject.FindGameObjectsWithTag("HiderEnemy");
+        GameObject[] arrEnemies = GameObject.FindGameObjectsWithTag("HiderEnemy");
 
         // Fires only on the frame the halved count first reaches MAX_ENEMIES, not on every frame
         // it stays there.
-        if((spawn_point.Length/2)==MAX_ENEMIES && lastEnemyAmount<(spawn_point.Length/2) ){
+        if((arrEnemies.Length/2)==MAX_ENEMIES && lastEnemyAmount<(arrEnemies.Length/2) ){
             Debug.Log("unleash the Hunds");
             SpawnHider(3);
         }
-        lastEnemyAmount=(spawn_point.Length/2);
+        lastEnemyAmount=(arrEnemies.Length/2);
 
     }
 

@@ -66,11 +66,11 @@ public class zalrenoHider : MonoBehaviour {
     void OnCollisionEnter(Collision collision)
     {
         if (collision.gameObject.tag.Contains("pathNode_")==true) {
-            SpawnPointData whithinScript=collision.gameObject.GetComponent(typeof(SpawnPointData)) as SpawnPointData;
+            SpawnPointData nodeData=collision.gameObject.GetComponent(typeof(SpawnPointData)) as SpawnPointData;
             // Only the node this hider is heading for counts; nodes of other paths or already
             // passed ones are ignored.
             if (("pathNode_"+nPathID+"_"+nCurrNode)==collision.gameObject.tag) {
-                if (!whithinScript.isLast) {
+                if (!nodeData.isLast) {
                     StartCoroutine(MoveToNext());
                 } else {
                     Debug.Log("Lose");

@@ -49,12 +49,12 @@ public class zalrenoInput : MonoBehaviour {
     public void SendRay(Vector3 direction,float leng,Color color) {
 
         //choose direction; local/world
-        Vector3 worldPos=transform.TransformDirection(direction);
+        Vector3 worldDir=transform.TransformDirection(direction);
         //trasform.position is always locally updated;
-        Debug.DrawRay(transform.position,worldPos*leng,color);
+        Debug.DrawRay(transform.position,worldDir*leng,color);
 
         RaycastHit hit;
-        if (Physics.Raycast(transform.position,worldPos*leng,out hit,leng)) {
+        if (Physics.Raycast(transform.position,worldDir*leng,out hit,leng)) {
             //if hier
 
             if (hit.collider.tag=="HiderEnemy") {
