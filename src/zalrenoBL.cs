@@ -177,9 +177,7 @@ public partial class zalrenoBL : MonoBehaviour {
     /// </summary>
     public void SpawnHiderPlayer()
     {
-        Vector3 pos=transform.position;
-        Quaternion quat=transform.rotation;
-        Instantiate(hiderPlayer,pos,quat);
+        Instantiate(hiderPlayer,transform.position,transform.rotation);
     }
     
     public void KillHiderPlayer()

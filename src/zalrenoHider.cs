@@ -89,13 +89,9 @@ public class zalrenoHider : MonoBehaviour {
     
     public GameObject GetNode()
     {
-        GameObject goNode=null;
-        
         // Returns null when no node with this tag exists, and MoveStep then leaves the hider in
         // place.
-        goNode=GameObject.FindWithTag("pathNode_"+nPathID+"_"+nCurrNode);
-                    
-        return (goNode);    
+        return GameObject.FindWithTag("pathNode_"+nPathID+"_"+nCurrNode);
     }
     
     
