@@ -29,7 +29,7 @@ public class abjHiderPlayer : MonoBehaviour {
         bool isWin=false;
 
         // The hider wins on coming within 4 units of the world origin, the centre.
-        if ((transform.position-new Vector3(0,0,0)).magnitude<4) {
+        if ((transform.position-Vector3.zero).magnitude<4) {
          // Needs an object tagged BL with zalrenoBL; Win is called on every frame the hider stays
          // inside that radius.
          zalrenoBL bl = GameObject.FindWithTag("BL").GetComponent(typeof(zalrenoBL)) as zalrenoBL;
